@@ -867,9 +867,8 @@ namespace QuaneRix
         }
 
         /// <summary>
-        /// Deep-copies sub-items. Finish objects are shared with the source, as are Heading and
-        /// Parent. _CantidadPerdida, _CatalogFileName and _Modelo are not copied, so the clone's
-        /// Modelo starts empty.
+        /// Deep-copies sub-items. Finish objects are shared with the source, as are Heading,
+        /// Parent and Modelo. _CantidadPerdida is not copied.
         /// </summary>
         public object Clone()
         {
@@ -911,6 +910,8 @@ namespace QuaneRix
             it._SupplierCode = this._SupplierCode;
             it._SupplierName = this._SupplierName;
             it._EcoMobCode = _EcoMobCode;
+            it._Modelo = this._Modelo;
+            it._CatalogFileName = this._CatalogFileName;
             
 
             // The list is new, but its FinishModel entries are the same objects, so editing one
@@ -969,6 +970,8 @@ namespace QuaneRix
             _SupplierCode = item._SupplierCode;
             _SupplierName = item._SupplierName;
             _EcoMobCode = item._EcoMobCode;
+            _Modelo = item._Modelo;
+            _CatalogFileName = item._CatalogFileName;
             
 
             _Acabados = new List<FinishModel>();

@@ -387,17 +387,17 @@ namespace QuaneRix
             get
             {
                 List<Item> vLista = Muebles;
-                // An item with Cantidad 3 adds three clones and is itself reset to 1, so it
-                // appears four times in the result.
+                // An item with Cantidad 3 adds two clones and is itself reset to 1, so it
+                // appears three times in the result.
                 if (vLista.Where(x => x.Cantidad > 1).Any())
                 {
                     List<Item> vListaAux = vLista.Where(x => x.Cantidad > 1).ToList();
                     for (int i = 0; i < vListaAux.Count; i++)
                     {
-                        for (int j = 0; j < vListaAux[i].Cantidad; j++)
+                        for (int j = 1, n = (int)vListaAux[i].Cantidad; j < n; j++)
                         {
-                            // Cloned before Cantidad is reset on the first pass; later clones are
-                            // taken after the reset.
+                            // The count is taken before Cantidad is reset on the first pass; later
+                            // clones are taken after the reset.
                             Item vItem = vListaAux[i].CloneItemForUngroup();
                             vListaAux[i].Cantidad = 1;
                             vLista.Add(vItem);
@@ -949,9 +949,9 @@ namespace QuaneRix
             get
             {
                 DateTime vD;
-                // A missing or unparsable date gives DateTime.MinValue, because TryParse sets the
-                // out value to default on failure.
-                DateTime.TryParse(_CreationDate, out vD);
+                // The date is stored as yyyyMMdd-HHmmss. A missing or unparsable date gives
+                // DateTime.MinValue, because TryParseExact sets the out value to default on failure.
+                DateTime.TryParseExact(_CreationDate, "yyyyMMdd-HHmmss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out vD);
                 return vD;
             }
         }

@@ -1,5 +1,4 @@
 using QuaneRix.Application;
-using QuaneRix.QuaneRixResources;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -428,7 +427,7 @@ namespace QuaneRix.Utilities
             _Cliente.DireccionEntrega.Direccion2 = ValorDeNodoPorNombreEnEscena("DeliveryAddress2");
             _Cliente.DireccionEntrega.Direccion3 = ValorDeNodoPorNombreEnEscena("DeliveryAddress3");
             _Cliente.DireccionEntrega.Ciudad = ValorDeNodoPorNombreEnEscena("DeliveryCity");
-            _Cliente.DireccionEntrega.CodigoPostal = ValorDeNodoPorNombreEnEscena("DeliveryCity");
+            _Cliente.DireccionEntrega.CodigoPostal = ValorDeNodoPorNombreEnEscena("DeliveryZipCode");
         }
 
         private void CargarHeadings()
