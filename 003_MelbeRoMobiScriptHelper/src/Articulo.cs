@@ -230,7 +230,7 @@ namespace MelbeRo.MobiScriptHelper
                 line = rank;
                 rank = -1;
             }
-            if (line > 0 && string.IsNullOrEmpty(referencia))
+            if (line >= 0 && string.IsNullOrEmpty(referencia))
             {
                 Read(rank, line);
             }
@@ -432,7 +432,7 @@ namespace MelbeRo.MobiScriptHelper
             pTemp = WriteCodigo(rank, linea);
             result = !pTemp ? pTemp : result;
             if(writePrices)
-                _PrecioItem.WritePrecios("",rank, linea);
+                PrecioItem.WritePrecios("",rank, linea);
             return result;
         }
         public bool WriteReferencia(int rank, int line)

@@ -312,12 +312,12 @@ namespace MelbeRo.MobiScriptHelper
             }          
             // In the options other than SOLO_REF_CATALOGO the catalog reference is used only when
             // art is null; the DESC_CORTA and DESC_LARGA cases read art directly.
-            if (art != null || _Opciones.TipoCargaDescripcion == CatalogoOpcionesTraduccion.TIPO_CARGA_SOLO_REF_CATALOGO)
+            if (art != null || Opciones.TipoCargaDescripcion == CatalogoOpcionesTraduccion.TIPO_CARGA_SOLO_REF_CATALOGO)
             {
                 string referenciaArticulo = "";
 
 
-                switch (_Opciones.TipoCargaDescripcion)
+                switch (Opciones.TipoCargaDescripcion)
                 {
                     case CatalogoOpcionesTraduccion.TIPO_CARGA_DESC_DESC_CORTA:
                         referenciaArticulo = art.TablaArticulosPadre.BloquePadre.DescripcionCorta;
@@ -357,7 +357,7 @@ namespace MelbeRo.MobiScriptHelper
             {
                 // PatronMedida is non-empty here, so ProcesaOpcionesTraduccion takes its regex
                 // branch.
-                if (!string.IsNullOrEmpty(_Opciones.PatronMedida))
+                if (!string.IsNullOrEmpty(Opciones.PatronMedida))
                 {
                     descripcionCortaCatalogo = ProcesaOpcionesTraduccion(descripcionCortaCatalogo, _Opciones.NOcurrencias, _Opciones.PatronMedida);
                 }
@@ -465,9 +465,9 @@ namespace MelbeRo.MobiScriptHelper
                             // In DESC_REFERENCIA the short-description key is written even when
                             // descripcion was set; in the other modes it is written only when
                             // descripcion is empty.
-                            if (string.IsNullOrEmpty(descripcion) || _Opciones.TipoCargaDescripcion == CatalogoOpcionesTraduccion.TIPO_CARGA_DESC_REFERENCIA)
+                            if (string.IsNullOrEmpty(descripcion) || Opciones.TipoCargaDescripcion == CatalogoOpcionesTraduccion.TIPO_CARGA_DESC_REFERENCIA)
                             {
-                                switch(_Opciones.TipoCargaDescripcion)
+                                switch(Opciones.TipoCargaDescripcion)
                                 {
                                     case CatalogoOpcionesTraduccion.TIPO_CARGA_DESC_DESC_CORTA:
                                         _Catalog.DicoSetStringFromKey(descripcionCorta, _LanguageDestino, descTabla);

@@ -143,7 +143,7 @@ namespace MelbeRo.MobiScriptHelper
         
         /// <summary>
         /// When the reference is not found and the catalog's line differs from it, a new line is
-        /// inserted and the write targets that line; otherwise the given line is overwritten.
+        /// inserted and the write targets that line; otherwise the line found is overwritten.
         /// </summary>
         public bool WriteByReferencia(int rank, int line)
         {
@@ -160,6 +160,7 @@ namespace MelbeRo.MobiScriptHelper
                     Line = line;
                 }
             }
+            else line = _Parent.Rank;
             return Write(rank, line);
         }
 

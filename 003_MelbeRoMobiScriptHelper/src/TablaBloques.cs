@@ -29,7 +29,7 @@ namespace MelbeRo.MobiScriptHelper
             this._Catalog = appli.Catalog;
             this._FicheroCatalogo = ficheroCatalogo;
             this._ClaveCatalogo = claveCatalogo;
-            this._Parent = secc;
+            this._Parent = secc ?? new Seccion(new TablaSecciones(appli, loadCatalog));
             this._ListadoArticulos = new List<Articulo>();
             _QuantityBlocks = 0;
             if (loadCatalog)
@@ -115,8 +115,8 @@ namespace MelbeRo.MobiScriptHelper
         }
 
         /// <summary>
-        /// Each chapter clears the list, so after this only the last chapter's blocks remain; the
-        /// block counter is reset so RankArticulos can add chapter by chapter.
+        /// Loads the blocks of every chapter into the list; the article-line counter is reset so
+        /// RankArticulos can add chapter by chapter.
         /// </summary>
         public void Carga()
         {
@@ -137,7 +137,7 @@ namespace MelbeRo.MobiScriptHelper
         }
         private void LoadByRankCatalog(int rank, bool loadPrices, bool enBucle)
         {
-            this.Clear();
+            if (!enBucle) this.Clear();
             this.Rank = rank;
             // Articles of block i start at the chapter's first article rank plus the article
             // counts of the blocks before it.
@@ -155,6 +155,7 @@ namespace MelbeRo.MobiScriptHelper
                 newBloque.LoadArticulos(loadPrices, true, null);
                 base.Add(newBloque);
             }
+            _QuantityBlocks = rangoArticulos + j;
         }
 
         private void LoadByRankList(int rank, bool loadPrices, bool enBucle)
@@ -176,9 +177,8 @@ namespace MelbeRo.MobiScriptHelper
                 // the chapter.
                 string articulosBlock = _Appli.CatalogGetArticlesList(_FicheroCatalogo, rangoArticulos + j1, true, "@n;@w;@d;@h;@ht##");
                 newBloque = new Bloque(this, _FicheroCatalogo, _ClaveCatalogo);
-                // Counts one less than the length of the returned text, not the number of article
-                // lines.
-                newBloque.NBloques = articulosBlock.Count()-1;//es que cada articulo en su propia linea entonces mira cuanto es la longitud de la cadena
+                // One article line per "##"-ended item; the trailing empty item is not counted.
+                newBloque.NBloques = MobiScriptTableItem.SplitForDataList(articulosBlock, "##").Count()-1;
                 newBloque.RankArticulos = rangoArticulos + j;
                 j += newBloque.NBloques;
                 newBloque.Codigo = datos[0].ToString();
@@ -197,8 +197,8 @@ namespace MelbeRo.MobiScriptHelper
         }
 
         /// <summary>
-        /// In a loop the count already includes this chapter, since it is added before being
-        /// returned. Otherwise it sums column 3 of each block in the earlier chapters, or counts
+        /// In a loop it is the article lines of the chapters loaded before, which LoadByRankCatalog
+        /// counts after each chapter. Otherwise it sums column 3 of each block in the earlier chapters, or counts
         /// blocks from the exported lists.
         /// </summary>
         private int RankArticulos(int rankCapitulo, bool enBucle=false)
@@ -206,7 +206,6 @@ namespace MelbeRo.MobiScriptHelper
             int rankArticulos = 0;
             if (enBucle && ParentSeccion.Parent.LoadCatalog)
             {
-                _QuantityBlocks +=_Appli.Catalog.TableGetLinesNb(CatalogEnum.TableId.catalogTableGroups, rankCapitulo);
                 rankArticulos = _QuantityBlocks;
             }
             else

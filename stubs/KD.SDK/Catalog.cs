@@ -214,6 +214,10 @@ namespace KD.SDK
             else
                 at = all.FindIndex(l => l.Cluster > cluster) is int i && i >= 0 ? i : all.Count;
             all.Insert(at, added);
+            // Article, tariff and price lines are clustered by absolute block rank: a new block moves the later ones.
+            if (table == TableId.BLOCKS)
+                foreach (var t in _Tables.Where(t => t.Key == TableId.ARTICLES || t.Key == TableId.catalogTableTariffs || t.Key == TableId.catalogTablePrices))
+                    foreach (Line l in t.Value.Where(l => l.Cluster >= at)) l.Cluster++;
             return Cluster(table, cluster).IndexOf(added);
         }
 
