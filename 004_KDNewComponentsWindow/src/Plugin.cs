@@ -327,7 +327,9 @@ namespace KDNewComponentsWindow
             bool res = (this.KDNewComponentsActive);
             if (res)
             {
-                foreach (KDNewComponentsWindow.Classes.Component elem in this.WindowComponent)
+                // Last row first: a child's own selection and raw quantity are written before its
+                // parent's pass reads that selection and writes the multiplied quantity over it.
+                foreach (KDNewComponentsWindow.Classes.Component elem in this.WindowComponent.AsEnumerable().Reverse())
                 {
                     // A component whose CompParentId matches no listed component is checked
                     // against the window's parent component instead.
@@ -388,12 +390,12 @@ namespace KDNewComponentsWindow
 
                 bool moded = false;
                 // The script is reapplied only when the modified script differs from the original
-                // with newlines made spaces and still contains "@VAR". The original Script, not
-                // ModifiedScript, is passed.
+                // with newlines made spaces and still contains "@VAR"; the ModifiedScript, with the
+                // edited variables, is passed.
                 if (this._ScriptParser.ModifiedScript != _ScriptParser.Script.Replace(Environment.NewLine, " ")
                     && this._ScriptParser.ModifiedScript.Contains("@VAR"))
                 {
-                    MyObjectSetScript(this.WindowComponent.ParentComponent.CompId, this._ScriptParser.Script,
+                    MyObjectSetScript(this.WindowComponent.ParentComponent.CompId, this._ScriptParser.ModifiedScript,
                         "", "", "", "", "", "", "", "", "", this.CurrentAppli);
                     moded = true;
                 }

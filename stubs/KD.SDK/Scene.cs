@@ -300,6 +300,7 @@ namespace KD.SDK
         private static bool WriteImage(string file, int width, int height, string background, string text)
         {
             if (string.IsNullOrEmpty(file) || width <= 0 || height <= 0) return false;
+            file = file.Replace('\\', Path.DirectorySeparatorChar); // host paths are Windows paths; libgdiplus opens the file itself
             string dir = Path.GetDirectoryName(file);
             if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
             Color back = Color.White;

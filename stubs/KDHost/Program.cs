@@ -28,7 +28,15 @@ namespace KDHost
                 return 1;
             }
             string exeDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            Assembly plugin = Assembly.LoadFrom(Path.Combine(exeDir, "Plugins", args[1], args[1] + ".dll"));
+            string pluginDir = Path.Combine(exeDir, "Plugins", args[1]);
+            // Like the host, the plug-in's own folder serves the assemblies it names by name only
+            // (e.g. the resource reader named inside its .resources).
+            AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
+            {
+                string file = Path.Combine(pluginDir, new AssemblyName(e.Name).Name + ".dll");
+                return File.Exists(file) ? Assembly.LoadFrom(file) : null;
+            };
+            Assembly plugin = Assembly.LoadFrom(Path.Combine(pluginDir, args[1] + ".dll"));
             Type type = plugin.GetType(args[1] + ".Plugin", true);
             object instance = Activator.CreateInstance(type);
             for (int i = 2; i < args.Length; i++)

@@ -576,10 +576,12 @@ namespace KDNewComponentsWindow.Classes
         }
 
         /// <summary>
-        /// Method for Image update
+        /// Method for Image update: exports the component's image to its control's GeneratedImage
+        /// file, the preview of the window
         /// </summary>
         public void ImageUpdate()
         {
+            _Parent.Appli.Scene.ObjectExportImage(this.CompId, false, KD.SDK.SceneEnum.ViewMode.RealisticOriginalMatMesh, UComp.GeneratedImage, 512, 512, "255,255,255", false, 60, 0);
         }
 
         /// <summary>
