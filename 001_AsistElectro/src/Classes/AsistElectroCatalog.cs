@@ -92,10 +92,9 @@ namespace AsistElectro.Classes
             set
             {
                 _CatalogoSeleccionado = value;
-                // Indexes into ListaAsistente, which holds the listed catalogues sorted by name.
-                // This order differs from the insertion order of _ListaCatalogos that
-                // ListaCapitulos uses. An out-of-range index resets the stored value to 0 without
-                // loading anything.
+                // Indexes into ListaAsistente, which holds the listed catalogues sorted by name,
+                // as ListaCapitulos does. An out-of-range index resets the stored value to 0
+                // without loading anything.
                 if (_ListaCatalogos.ListaAsistente.Count > 0)
                 {
                     if (value < _ListaCatalogos.ListaAsistente.Count)
@@ -181,9 +180,9 @@ namespace AsistElectro.Classes
                         _ListaCapitulos = new List<string>();
 
                     // Chapters are only read once a catalogue index has been stored and it lies
-                    // within the list.
-                    if (_CatalogoSeleccionado >= 0 && _CatalogoSeleccionado < _ListaCatalogos.Count)
-                        RecuperaCatalogoListaCapitulos(_ListaCatalogos[_CatalogoSeleccionado]);
+                    // within the listed (sorted) catalogues.
+                    if (_CatalogoSeleccionado >= 0 && _CatalogoSeleccionado < _ListaCatalogos.ListaAsistente.Count)
+                        RecuperaCatalogoListaCapitulos(_ListaCatalogos.ListaAsistente[_CatalogoSeleccionado]);
                 }
 
                 return _ListaCapitulos;

@@ -587,7 +587,7 @@ namespace AsistElectro.Classes
                     var newScript = this._ObjScriptDeshacer;
                     this.GuardarObjetoOriginal(); //guarda el script del OBJETO ORIGEN seleccionado
 
-                    this._ObjScript = scriptComplete;
+                    this.ObjScript = this._ObjScript = scriptComplete;
                     ok = this.SetScript(scriptComplete);
                     this._Scene.ObjectSelect(this._CurrentObjScene, false);
 
@@ -1055,7 +1055,7 @@ namespace AsistElectro.Classes
             // passed in.
             this._Scene.GuardarVariable(this._CurrentObjScene, this._ObjScriptDeshacer, "SCRIPTORIG");
             var scriptObj = this._Scene.ObjectGetScript(_CurrentObjScene);
-            this._Scene.GuardarVariable(this._CurrentObjScene, this._ObjScript, "OBJSCRIPT");
+            this._Scene.GuardarVariable(this._CurrentObjScene, objScrpt, "OBJSCRIPT");
 
 
             var estadoSeleccion = string.Format("{0};{1};{2}", cat, cap, art);

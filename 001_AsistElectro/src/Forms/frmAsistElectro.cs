@@ -256,7 +256,7 @@ namespace AsistElectro.Forms
             {
                 //Si vengo de la cache pero el artículo que busco no existe por las carcaterísticas
                 //de mando, tiro del primero 
-                lbArticulos.SelectedIndex = (_ManejoCatalog.ArticuloSeleccionado >= 0 ? _ManejoCatalog.ArticuloSeleccionado : 0);
+                lbArticulos.SelectedIndex = (_ManejoCatalog.ArticuloSeleccionado >= 0 && _ManejoCatalog.ArticuloSeleccionado < _ManejoCatalog.ListaArticulosLB.Count ? _ManejoCatalog.ArticuloSeleccionado : 0);
             }
         }
 
@@ -417,8 +417,10 @@ namespace AsistElectro.Forms
                     pbPrevisualizacionObjeto.ImageLocation = _ManejoScene.ArchivoImagen;
 
                     Articulo articulo = _ManejoScene.ArticuloSeleccionado;
-                    // Warns when DimZ differs from the script's DimZScript. For example, it fills
-                    // the template with the reference, DimZ and DimZScript.
+                    // Warns when DimZ differs from the script's DimZScript, and hides the warning
+                    // otherwise. For example, it fills the template with the reference, DimZ and
+                    // DimZScript.
+                    this.lMensajeAltura.Visible = false;
                     if (articulo.DimZNoCoinciden)
                     {
                         this.lMensajeAltura.Text = String.Format(

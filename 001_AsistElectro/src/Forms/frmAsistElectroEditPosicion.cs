@@ -80,15 +80,15 @@ namespace AsistElectro.Forms
             _Scn.ObjectSelect(_PlacedObject, false);
             // Se crea AsistScene con una referencia a la escena actual (Necesario para activar la escena hija)
             _AsistScene = new AsistElectroScene(_Appli, _ImageFile, ViewMode.PhongWithoutShadows);
-            // Se copian los valores a la escena hija
-            _AsistScene.GuardaEstado(manejoScene.SustituyeHorno, manejoScene.SustituyeMicro, "", manejoScene.ObjScript, 0, 0, 0);
+            // Se copian los valores a la escena hija (su LASTSCRIPT es el script con el que trabaja)
+            _AsistScene.GuardaEstado(manejoScene.SustituyeHorno, manejoScene.SustituyeMicro, manejoScene.ObjScript, manejoScene.ObjScript, 0, 0, 0);
             _AsistScene.ArticuloSeleccionado = manejoScene.ArticuloSeleccionado;
             // Se carga el estado actual en la escena hija
             _AsistScene.CargaEstadoEscena();
             // Se incluye el último ID de objeto insertado en la escena HIJA
-            _AsistScene.IdObjLastSust = _AsistScene.IdObjLastSust;
-            _AsistScene.LLastSust = _AsistScene.LLastSust;
-            _AsistScene.HLastSust = _AsistScene.HLastSust;
+            _AsistScene.IdObjLastSust = manejoScene.IdObjLastSust;
+            _AsistScene.LLastSust = manejoScene.LLastSust;
+            _AsistScene.HLastSust = manejoScene.HLastSust;
             _DlgRst = DialogResult.None;
             _VariableCorreccionPosY = CORREGIR_POSICION_OBJ;
         }
