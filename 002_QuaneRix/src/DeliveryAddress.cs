@@ -1,52 +1,9 @@
 namespace QuaneRix
 {
     /// <summary>
-    /// Delivery address of a customer or shop.
+    /// Delivery address of a customer or shop: the same fields as an Address.
     /// </summary>
-    public class DeliveryAddress
+    public class DeliveryAddress : Address
     {
-        private string _Nombre;
-        private string _Direccion1;
-        private string _Direccion2;
-        private string _Direccion3;
-        private string _Ciudad;
-        private string _CodigoPostal;
-
-        public string Nombre
-        {
-            get { return _Nombre; }
-            set { _Nombre = value; }
-        }
-
-        public string Direccion1
-        {
-            get { return _Direccion1; }
-            set { _Direccion1 = value; }
-        }
-
-        public string Direccion2
-        {
-            get { return _Direccion2; }
-            set { _Direccion2 = value; }
-        }
-
-        public string Direccion3
-        {
-            get { return _Direccion3; }
-            set { _Direccion3 = value; }
-        }
-
-        public string Ciudad
-        {
-            get { return _Ciudad; }
-            set { _Ciudad = value; }
-        }
-
-        public string CodigoPostal
-        {
-            get { return _CodigoPostal; }
-            set { _CodigoPostal = value; }
-        }
     }
 }
-
