@@ -120,6 +120,30 @@ namespace Tests.AsistElectro
         }
 
         [Fact]
+        public void Swap_TheMicrowaveKeepsItsOwnY_NotTheOvens()
+        {
+            Scene.ObjectSetScript(10, ORIGINAL.Replace("Z=1500,Y=20", "Z=1500,Y=50"));
+            Run(f =>
+            {
+                Pick(f, "lbCatalogos", 0);
+                Pick(f, "lbCapitulos", 1);
+                C<Button>(f, "bGuardarCambios").PerformClick();
+            });
+            Assert.Contains(";&MA38(CAT=ElectroB.cat,L=600,H=380,Y=50,Z=1500)", Script);
+        }
+
+        [Fact]
+        public void Article_SizesAreWidthByDepth_AndTheBlockCodeIsSetOnTheSelectedArticle()
+        {
+            var articulo = new global::AsistElectro.Classes.Articulo("HA60-1", "Horno", "ElectroB.cat", 600, 560, 595, null, 0, "HA60", "HORNO", "HA60-1");
+            Assert.Equal("600x560", articulo.MedidasStr);
+            var escena = new global::AsistElectro.Classes.AsistElectroScene(new Appli()) { ArticuloSeleccionado = articulo };
+            escena.CodigoBloque = "HZ60";
+            Assert.Equal("HZ60", articulo.CodigoBloque);
+            Assert.Equal("ElectroB.cat", articulo.Catalogo);
+        }
+
+        [Fact]
         public void Save_KeepsTheSwap_AndReopeningRestoresTheSelection()
         {
             Run(f =>
@@ -208,12 +232,16 @@ namespace Tests.AsistElectro
         public void Elevation_OpensWithItsImage_AndSaveChangesTheCabinetScript()
         {
             bool imagen = false;
+            string fondo = null;
             Run(f =>
             {
                 Pick(f, "lbCatalogos", 0);
                 FormDriver.When<frmAsistElectroEditPosicion>(e =>
                 {
                     imagen = File.Exists(Path.Combine(Config.PathPluginImageResources, "ImageScn.jpg"));
+                    BindingFlags campo = BindingFlags.NonPublic | BindingFlags.Instance;
+                    var scn = (Scene)e.GetType().GetField("_Scn", campo).GetValue(e);
+                    fondo = scn.ObjectGetInfo((int)e.GetType().GetField("_PlacedObject", campo).GetValue(e), KD.SDK.SceneEnum.ObjectInfo.DIMY);
                     C<Button>(e, "bHaciaFuera").PerformClick();
                     C<Button>(e, "bGuardar").PerformClick();
                 });
@@ -221,6 +249,7 @@ namespace Tests.AsistElectro
                 C<Button>(f, "bGuardarCambios").PerformClick();
             });
             Assert.True(imagen);
+            Assert.Equal("580", fondo);
             Assert.Contains("&HA60(CAT=ElectroB.cat,L=600,H=595,Y=30,Z=850);&MICRO(", Script);
         }
 

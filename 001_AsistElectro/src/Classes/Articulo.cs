@@ -126,10 +126,10 @@ namespace AsistElectro.Classes
                 string xMedidas = "";
                 // Sizes are shown as "width x depth", for example 600x560, and are left empty
                 // unless both values are positive. The height is not part of the text.
-                if (_DimX > 0 && _DimZ > 0)
+                if (_DimX > 0 && _DimY > 0)
                 {
-                    if (!string.IsNullOrEmpty(_DimX.ToString()) && !string.IsNullOrEmpty(_DimZ.ToString()))
-                        xMedidas = string.Format("{0}x{1}", _DimX, _DimZ);
+                    if (!string.IsNullOrEmpty(_DimX.ToString()) && !string.IsNullOrEmpty(_DimY.ToString()))
+                        xMedidas = string.Format("{0}x{1}", _DimX, _DimY);
                 }
 
                 return xMedidas;

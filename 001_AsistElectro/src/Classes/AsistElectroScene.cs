@@ -100,7 +100,7 @@ namespace AsistElectro.Classes
         public string CodigoBloque
         {
             get { return _ArticuloSeleccionado.CodigoBloque; }
-            set { _ArticuloSeleccionado.Catalogo = value; }
+            set { _ArticuloSeleccionado.CodigoBloque = value; }
         }
 
         public string SustituyeHorno
@@ -398,7 +398,7 @@ namespace AsistElectro.Classes
             var handing = _Scene.ObjectGetInfo(_CurrentObjScene, SceneEnum.ObjectInfo.STID_POS_RE);
             var isInpool = _Scene.ObjectGetInfo(_CurrentObjScene, SceneEnum.ObjectInfo.STID_ISINPOOL);
 
-            this.SpecialSetScript(this._CurrentObjScene, script, id, dimx, dimy, dimz, handingType, handing, referencia,
+            ok = this.SpecialSetScript(this._CurrentObjScene, script, id, dimx, dimy, dimz, handingType, handing, referencia,
                 isInpool, updateScript);
             // After the script is reset the last swapped block loses its size, so its width and
             // height are written again; this is skipped while no swap has been recorded.
@@ -414,7 +414,7 @@ namespace AsistElectro.Classes
         /// <summary>
         /// Ajustes especiales para el set script del script
         /// </summary>
-        private void SpecialSetScript(int idObject, string script, string referencia, string dimx, string dimy,
+        private bool SpecialSetScript(int idObject, string script, string referencia, string dimx, string dimy,
             string dimz, string handingtype, string handing, string refV = "", string isInPool = "-1",
             bool updateScript = false)
         {
@@ -426,10 +426,11 @@ namespace AsistElectro.Classes
             if (isInPool == "1")
                 _Scene.ObjectSetInfo(idObject, isInPool, SceneEnum.ObjectInfo.STID_ISINPOOL);
 
+            bool ok;
             if (updateScript)
-                this._Scene.ObjectUpdateScript(idObject, script);
+                ok = this._Scene.ObjectUpdateScript(idObject, script);
             else
-                this._Scene.ObjectSetScript(idObject, script);
+                ok = this._Scene.ObjectSetScript(idObject, script);
 
             // Size and handing are copied back after the script is set so the cabinet keeps its
             // dimensions whatever the new script defines.
@@ -444,6 +445,7 @@ namespace AsistElectro.Classes
             }
 
             this._Scene.ObjectModifyFinishesList(idFinishes, idObject);
+            return ok;
         }
 
 
@@ -511,9 +513,8 @@ namespace AsistElectro.Classes
                         {
                             if (index > 0)
                             {
-                                // Y is read from the whole original script, not from the piece, so
-                                // every rewritten block gets the same Y.
-                                var strY = this.BuscarYEnScriptSustitucion(_script, "");
+                                // Y is read from this block's piece, like Z.
+                                var strY = this.BuscarYEnScriptSustitucion(childs[index], "");
                                 var AlturaORG = this.BuscarZEnScriptSustitucion(childs[index]);
                                 // A result of "0" means Z was absent or not numeric, and the Z
                                 // argument is then left out entirely.

@@ -241,7 +241,7 @@ namespace AsistElectro.Classes
                 _AppliScn.Scene.GenericGetFinishesConfig(0);
                 _Appli.Scene.GenericGetFinishesConfig(0);
 
-                int idNuevo = _Appli.Scene.EditPlaceObject(_CatalogFile, catalog, xObject, yObject, zObject, dimX, 2250, 1500, 100, 0, 180d, false, false, false);
+                int idNuevo = _Appli.Scene.EditPlaceObject(_CatalogFile, catalog, xObject, yObject, zObject, dimX, dimY, 1500, 100, 0, 180d, false, false, false);
 
                 // Finishes are copied onto the new object after placement because they are applied
                 // by object id.

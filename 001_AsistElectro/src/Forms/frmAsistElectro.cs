@@ -515,8 +515,8 @@ namespace AsistElectro.Forms
 
         private void opcionesToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            frmConfiguracion frmC = new frmConfiguracion(_ManejoCatalog); 
-            frmC.ShowDialog(); 
+            using (frmConfiguracion frmC = new frmConfiguracion(_ManejoCatalog))
+                frmC.ShowDialog(); 
         }
 
         private void lbArticulos_KeyUp(object sender, KeyEventArgs e)
@@ -556,6 +556,9 @@ namespace AsistElectro.Forms
             if (tbBusqueda.Text.Length > 3)
             {
                 _ManejoCatalog.TextoBusqueda = tbBusqueda.Text;
+                //Reiniciamos variable de correción
+                _VariableCorreccionProfHorno = VALOR_INIT;
+                _VariableCorreccionProfMicro = VALOR_INIT;
 
                 this.lbArticulos.DataSource = null;
                 this.lbArticulos.DataSource = _ManejoCatalog.ListaArticulosLBusqueda;

@@ -247,19 +247,28 @@ namespace AsistElectro.Forms
             if (rbHorno.Checked)
             {
                 modelo = _AsistScene.SustituyeHorno;
-                _VariableCorreccionProfHorno -= CorrFormulario;
-                correccionY = _VariableCorreccionProfHorno;
             }
             if (rbMicro.Checked)
             {
                 modelo = _AsistScene.SustituyeMicro;
-                _VariableCorreccionProfMicro -= CorrFormulario;
-                correccionY = _VariableCorreccionProfMicro;
             }
-            if (_AsistScene.AddModifVar("Y", correccionY.ToString(), modelo, true, CorrFormulario))
+            if (!String.IsNullOrEmpty(modelo))
             {
-                _Scn.FileExportImage(_ImageFile, 1080, 1080, "255;255;255");
-                pbImagenEscena.ImageLocation = _ImageFile;
+                if (rbHorno.Checked)
+                {
+                    _VariableCorreccionProfHorno -= CorrFormulario;
+                    correccionY = _VariableCorreccionProfHorno;
+                }
+                if (rbMicro.Checked)
+                {
+                    _VariableCorreccionProfMicro -= CorrFormulario;
+                    correccionY = _VariableCorreccionProfMicro;
+                }
+                if (_AsistScene.AddModifVar("Y", correccionY.ToString(), modelo, true, CorrFormulario))
+                {
+                    _Scn.FileExportImage(_ImageFile, 1080, 1080, "255;255;255");
+                    pbImagenEscena.ImageLocation = _ImageFile;
+                }
             }
         }
 

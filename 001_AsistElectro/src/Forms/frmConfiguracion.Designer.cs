@@ -10,6 +10,12 @@ namespace AsistElectro.Forms
             {
                 components.Dispose();
             }
+            // The button images loaded from files in CargarImagenesFormulario are released with the form.
+            if (disposing)
+            {
+                foreach (System.Windows.Forms.Button b in new[] { bGuardarCambios, button1, button2, bSalir })
+                    b.Image?.Dispose();
+            }
             base.Dispose(disposing);
         }
 
