@@ -301,17 +301,18 @@ namespace KDNewComponentsWindow
                 // returns false and the after step is skipped.
                 if (WindowComponent.Count > 0)
                 {
-                    frmKDNewWindowComponents form = new frmKDNewWindowComponents(this.WindowComponent, this.CurrentAppli, this._ScriptParser);
-
-                    DialogResult dr = form.ShowDialog();
-
-                    if (dr == DialogResult.OK)
+                    using (frmKDNewWindowComponents form = new frmKDNewWindowComponents(this.WindowComponent, this.CurrentAppli, this._ScriptParser))
                     {
-                        // The edited list replaces the helper only on OK; on cancel the earlier
-                        // state stays and false is returned.
-                        this.WindowComponent = form.Components;
+                        DialogResult dr = form.ShowDialog();
+
+                        if (dr == DialogResult.OK)
+                        {
+                            // The edited list replaces the helper only on OK; on cancel the earlier
+                            // state stays and false is returned.
+                            this.WindowComponent = form.Components;
+                        }
+                        res = dr == DialogResult.OK;
                     }
-                    res = dr == DialogResult.OK;
                 }
             }
             return res;
@@ -547,6 +548,7 @@ namespace KDNewComponentsWindow
                 _Appli.Scene.ObjectSetInfo(idObject, referencia, ObjectInfo.OI_CATALOGFILENAME);
                 _Appli.Scene.ObjectSetInfo(idObject, dimx, ObjectInfo.OI_DIMENSIONX);
                 _Appli.Scene.ObjectSetInfo(idObject, description, ObjectInfo.OI_FURNDESCRIPTION);
+                _Appli.Scene.ObjectSetInfo(idObject, price, ObjectInfo.OI_FURNMATERIALDESCRIPTIONOVER);
                 _Appli.Scene.ObjectSetInfo(idObject, dimy, ObjectInfo.OI_DIMENSIONY);
                 _Appli.Scene.ObjectSetInfo(idObject, dimz, ObjectInfo.OI_DIMENSIONZ);
                 _Appli.Scene.ObjectSetInfo(idObject, handingtype, ObjectInfo.OI_FURNMIRROR);

@@ -211,6 +211,18 @@ namespace Tests.KDNewComponentsWindow
         }
 
         [Fact]
+        public void Rules_ARowFollowsItsNearestParentRow_AndAFirstScriptIsKept()
+        {
+            var lista = new WindowComponentHelper(_Appli) { Script = "MESA;EXCLUSION(\"A\",\"B\");" };
+            Assert.Equal("MESA;EXCLUSION(\"A\",\"B\");", lista.Script);
+            // Each row is laid out as it is added, as OnObjectComponentsBefore does.
+            Func<int, int, Component> add = (id, level) => { Component c = lista.Add(id, "R" + id, "R" + id, "", id == 1 ? "1" : "0", "", _Appli, 0, level); c.SetVisibleControls(); return c; };
+            Component a = add(1, 1), a1 = add(2, 2), b = add(3, 1), b1 = add(4, 2);
+            Assert.Same(a, a1.TreeParent);
+            Assert.Same(b, b1.TreeParent);
+        }
+
+        [Fact]
         public void Rules_QuantityDefaultsAndValidation()
         {
             string[] textos = null;

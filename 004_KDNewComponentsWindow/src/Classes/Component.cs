@@ -353,10 +353,12 @@ namespace KDNewComponentsWindow.Classes
             {
                 _Script = value;
 
+                // The groups of a previous script are dropped before the new ones are built.
+                _ExclusionElems = null;
+                _ForceElems = null;
+
                 //Construimos las exclusiones
                 BuildExclusionElems(_Script);
-                // Each assignment appends to the existing exclusion and force lists rather than
-                // replacing them, so setting the same script twice doubles the groups.
                 BuildForceElems(_Script);
             }
         }
@@ -617,9 +619,8 @@ namespace KDNewComponentsWindow.Classes
                 {
                     if (_TreeParent == null)
                     {
-                        // Takes the first shallower row anywhere in the list, from the top, not
-                        // the nearest one above.
-                        _TreeParent = _Parent.Where(x => x.CompLevel < CompLevel).FirstOrDefault();
+                        // Takes the nearest shallower row above this one.
+                        _TreeParent = _Parent.Take(ind).Where(x => x.CompLevel < CompLevel).LastOrDefault();
                     }
 
                     if (_TreeParent == null)

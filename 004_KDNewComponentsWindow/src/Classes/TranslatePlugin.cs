@@ -214,10 +214,7 @@ namespace KDNewComponentsWindow.Classes
         public static string TradToolApplicat => TextoTraducir(TRAD_KEY_TOOLAPPLICAT);
         #endregion
 
-        /// <summary>
-        /// Returns the translation of TRAD_KEY_QUANTITY, not of TRAD_KEY_ERROR.
-        /// </summary>
-        public static string TradError => TextoTraducir(TRAD_KEY_QUANTITY);
+        public static string TradError => TextoTraducir(TRAD_KEY_ERROR);
 
         public static string TradGuardarCambios => TextoTraducir(TRAD_KEY_SAVE_CHANGES);
 

@@ -235,6 +235,11 @@ namespace KDNewComponentsWindow.Classes
                 // Forced true so children whose tree parent is this component can enable their
                 // checkboxes.
                 _ParentComponent.Selected = true;
+
+                if (!string.IsNullOrEmpty(script))
+                {
+                    _ParentComponent.Script = script;
+                }
             }
             else
             {

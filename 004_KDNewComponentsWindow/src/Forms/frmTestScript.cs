@@ -71,6 +71,7 @@ namespace KDNewComponentsWindow.Forms
             // Rotation is reset before each export so the picture is not taken with the rotation
             // held in the object.
             this._Appli.Scene.ObjectSetInfo(this._Component.CompId, this._Component.CompRef, KD.SDK.SceneEnum.ObjectInfo.Rotation);
+            this._Appli.Scene.ObjectSetInfo(this._Component.CompId, this._Component.Ref, KD.SDK.SceneEnum.ObjectInfo.Ref);
             this._Appli.Scene.ObjectExportImage(this._Component.CompId, false, KD.SDK.SceneEnum.ViewMode.RealisticOriginalMatMesh, imageScript, 1024, 1024, "255,255,255", false, 60, 0);
 
             //cargamos la imagen con el script de inicio
