@@ -130,19 +130,10 @@ namespace QuaneRix
         }
 
         /// <summary>
-        /// The finalizer only clears and drops references. It releases no unmanaged resource.
+        /// The finalizer only drops references. It releases no unmanaged resource.
         /// </summary>
         ~Item()
         {
-            if (_Acabados != null)
-                _Acabados.Clear();
-
-            if (_SubItems != null)
-                _SubItems.Clear();
-
-            if (_TiposCristal != null)
-                _TiposCristal.Clear();
-
             _Modelo = null;
             _Acabados = null;
             _SubItems = null;

@@ -174,13 +174,6 @@ namespace QuaneRix
             _Contorno = null;
             _Perfiles = null;
             _ColoridoCajon = null;
-            if (_Tiradores != null) _Tiradores.Clear();
-            if (_Vendedores != null) _Vendedores.Clear();
-            if (_Headings != null) _Headings.Clear();
-            if (_Proveedores != null) _Proveedores.Clear();
-            if (_ProveedoresEnEscena != null) _ProveedoresEnEscena.Clear();
-            if (_Articulos != null) _Articulos.Clear();
-            if (_TiposCristal != null) _TiposCristal.Clear();
             _Tiradores = null;
             _TiposCristal = null;
             _Vendedores = null;

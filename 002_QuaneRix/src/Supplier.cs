@@ -19,7 +19,6 @@ namespace QuaneRix
 
         ~Supplier()
         {
-            if (_Catalogos != null) _Catalogos.Clear();
             _Catalogos = null;
             _Direccion = null;
         }

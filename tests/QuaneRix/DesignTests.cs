@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using QuaneRix;
 using QuaneRix.Utilities;
 using Xunit;
@@ -148,6 +150,25 @@ namespace Tests.QuaneRix
                 File.Delete(sdk);
                 new KD.SDK.Appli().Scene = new KD.SDK.Scene();
             }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private List<object> ListasDeObjetosSoltados()
+        {
+            var acabados = new List<FinishModel> { new FinishModel() };
+            var catalogos = new List<string> { "NOVA.cat" };
+            new Item { Acabados = acabados };
+            new Supplier { Catalogos = catalogos };
+            return new List<object> { acabados, catalogos, Cargar().Vendedores, new SceneXmlHelper(Escena).Articulos };
+        }
+
+        [Fact]
+        public void FinalizersLeaveTheListsCallersKeep()
+        {
+            List<object> listas = ListasDeObjetosSoltados();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.All(listas, l => Assert.NotEmpty((System.Collections.IEnumerable)l));
         }
 
         [Fact]

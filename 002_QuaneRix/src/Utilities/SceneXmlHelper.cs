@@ -100,20 +100,6 @@ namespace QuaneRix.Utilities
         ~SceneXmlHelper()
         {
             _Cliente = null;
-            if (_Headings != null)
-            {
-                if (_Headings.Count > 0)
-                {
-                    _Headings.Clear();
-                }
-            }
-            if (_Articulos != null)
-            {
-                if (_Articulos.Count > 0)
-                {
-                    _Articulos.Clear();
-                }
-            }
             _Headings = null;
             _Articulos = null;
         }
