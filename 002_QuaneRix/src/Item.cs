@@ -19,7 +19,7 @@ namespace QuaneRix
         private string _Codigo;
         private string _Apertura; 
         private string _ItemId;
-        private string _Descripcion;
+        private string _Descripcion = string.Empty;
         private string _DescripcionModificada;
         private string _FirstObjectDesciption;
         private int    _Number;
@@ -92,6 +92,7 @@ namespace QuaneRix
 
             if (_Parent != null)
             {
+                _Heading = parent._Heading;
                 SupplierId = parent.SupplierId;
                 SupplierCode = parent.SupplierCode;
                 SupplierName = parent.SupplierName;
@@ -216,10 +217,9 @@ namespace QuaneRix
                             sOptionComponent = string.Format("{0} : {1} ({2})", acabado.Titulo, acabado.Nombre, acabado.Codigo);
 
                             // A sub-item finish is appended only when it is not already in the
-                            // text and the heading does not define the same code, name and title.
-                            // This path reads _Heading.Acabados without a null guard.
+                            // text and no heading defines the same code, name and title.
                             if (!sRetorno.Contains(sOptionComponent))
-                                if (!(from x in _Heading.Acabados where x.Codigo == acabado.Codigo && x.Nombre == acabado.Nombre && x.Titulo == acabado.Titulo select x).Any())
+                                if (_Heading == null || !(from x in _Heading.Acabados where x.Codigo == acabado.Codigo && x.Nombre == acabado.Nombre && x.Titulo == acabado.Titulo select x).Any())
                                     sRetorno = sRetorno + Environment.NewLine + sOptionComponent;
 
 
@@ -427,13 +427,12 @@ namespace QuaneRix
 
 
         /// <summary>
-        /// This property reads and writes _Cantidad, the same field as Cantidad, not
-        /// _CantidadPerdida.
+        /// The quantity saved by ItemUngroup, which ReGroup restores.
         /// </summary>
         public double CantidadPerdida
         {
-            get { return _Cantidad; }
-            set { _Cantidad = value; }
+            get { return _CantidadPerdida; }
+            set { _CantidadPerdida = value; }
         }
 
         public double Puntos
@@ -790,14 +789,14 @@ namespace QuaneRix
         /// <summary>
         /// Saves the current quantity for ReGroup, then sets it to 1. Sub-items with quantity above
         /// 1 are divided by the parent's NbFacto instead. Example: 4 with NbFacto 2 gives 2.
-        /// NbFacto 0 gives infinity.
+        /// A parent with no NbFacto set (0) leaves them undivided.
         /// </summary>
         private void SetCantidadForUnGroup(bool subItem = false)
         {
             _CantidadPerdida = _Cantidad;
 
 
-            _Cantidad = (subItem && _Cantidad > 1) ? _Cantidad / _Parent.NbFacto : 1;
+            _Cantidad = (subItem && _Cantidad > 1) ? _Cantidad / Math.Max(_Parent.NbFacto, 1) : 1;
 
             for (int i = 0; i < SubItems.Count; i++)
             {

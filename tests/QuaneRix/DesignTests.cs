@@ -117,6 +117,29 @@ namespace Tests.QuaneRix
         }
 
         [Fact]
+        public void ItemsBuiltInCodeDescribeAndUngroup()
+        {
+            var frentes = new FinishModel { Titulo = "Acabado frentes", Nombre = "Blanco", Codigo = "BL" };
+            var heading = new Heading();
+            heading.Acabados.Add(frentes);
+            Item bajo = new Item(heading, null) { Descripcion = "Bajo", Cantidad = 2 };
+            Item puerta = new Item(bajo) { Descripcion = "Puerta", Cantidad = 2 };
+            puerta.Acabados.Add(frentes);
+            puerta.Acabados.Add(new FinishModel { Titulo = "Tirador", Nombre = "Negro", Codigo = "NE" });
+            bajo.SubItems.Add(puerta);
+            Item suelto = new Item(new Item()) { Descripcion = "Suelto" };
+            suelto.Acabados.Add(frentes);
+
+            Assert.Equal("Puerta" + Environment.NewLine + "Tirador : Negro (NE)", puerta.Descripcion);
+            Assert.Equal("Suelto" + Environment.NewLine + "Acabado frentes : Blanco (BL)", suelto.Descripcion);
+            Assert.Equal("", new Item().DescripcionResumida);
+
+            Assert.Equal(2, bajo.ItemUngroup.Count);
+            Assert.Equal(2, puerta.Cantidad);
+            Assert.Equal(2, bajo.CantidadPerdida);
+        }
+
+        [Fact]
         public void RepairsUnescapedDescriptionOnce()
         {
             Assert.DoesNotContain("<![CDATA[", File.ReadAllText(Escena));
