@@ -857,8 +857,8 @@ namespace QuaneRix
         }
 
         /// <summary>
-        /// Deep-copies sub-items. Finish objects are shared with the source, as are Heading,
-        /// Parent and Modelo. _CantidadPerdida is not copied.
+        /// Deep-copies sub-items, which get the clone as Parent. Finish objects are shared with the
+        /// source, as are Heading, Parent and Modelo. _CantidadPerdida is not copied.
         /// </summary>
         public object Clone()
         {
@@ -911,7 +911,11 @@ namespace QuaneRix
 
             it._SubItems = new List<Item>();
             foreach (Item item in SubItems)
-                it._SubItems.Add((Item)item.Clone());
+            {
+                Item sub = (Item)item.Clone();
+                sub._Parent = it;
+                it._SubItems.Add(sub);
+            }
 
             return it;
         }
