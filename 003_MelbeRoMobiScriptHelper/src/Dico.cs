@@ -166,11 +166,9 @@ namespace MelbeRo.MobiScriptHelper
                         TraducirTablaBloques();                       
                         break;
                     case METODO_TABLA_ARTICULOS:                       
-                        // Its result is not checked: when the language is absent, IdiomaTraduccion
-                        // keeps its previous value and TraducirDescripcionDesdeTablaExcel looks up
-                        // texts under that value.
-                        _TablaTraduccion.ComprobarIdiomaTraduccion(_LanguageDestino);
-                        TraducirTablaArticulos();
+                        // When the table has no texts in the target language nothing is written.
+                        if (_TablaTraduccion.ComprobarIdiomaTraduccion(_LanguageDestino))
+                            TraducirTablaArticulos();
                         break;                    
                 }
             }

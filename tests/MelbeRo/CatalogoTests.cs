@@ -171,6 +171,23 @@ namespace Tests.MelbeRo
         }
 
         [Fact]
+        public void TraducirTablaArticulos_LanguageMissingFromTableWritesNothing()
+        {
+            Dico dico = NuevoDico(Cargados(), "FR", "traducciones");
+            dico.TablaTraduccion.Idiomas.Add("FR");
+            TablaTraduccionTexto texto = new TablaTraduccionTexto { Referencia = "B" };
+            texto.Textos["FR"] = "meuble bas";
+            dico.TablaTraduccion.Add(texto);
+            dico.Traducir(Dico.METODO_TABLA_ARTICULOS);
+
+            dico.Language = "DE";
+            dico.Traducir(Dico.METODO_TABLA_ARTICULOS);
+
+            Assert.Equal("Meuble bas", Guardado().DicoGetStringFromKey("Mueble bajo 60 cm", "FR"));
+            Assert.Equal("", Guardado().DicoGetStringFromKey("Mueble bajo 60 cm", "DE"));
+        }
+
+        [Fact]
         public void Writes_BlockArticleAndEntitiesAreSaved()
         {
             TablaBloques bloques = Cargados();
