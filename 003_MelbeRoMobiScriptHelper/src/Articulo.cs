@@ -302,10 +302,9 @@ namespace MelbeRo.MobiScriptHelper
                 if (_Parent.CurrentAppli != null)
                 {
                     string listado = _Parent.CurrentAppli.CatalogGetArticlesList(_Parent.FicheroCatalogo, -1, true, MobiScriptTableItem.ARTICLE_EXPORT);
-                    // Takes the first exported line containing "reference;". A reference that ends
-                    // another one, such as AB inside XAB, can match first.
+                    // Takes the first exported line that starts with "reference;".
                     var lineas = SplitForDataList(listado, "##");
-                    var aguja = lineas.ToList().Where(x => x.Contains(referencia + ";")).FirstOrDefault();
+                    var aguja = lineas.ToList().Where(x => x.StartsWith(referencia + ";")).FirstOrDefault();
                     if (aguja != null)
                     {
                         // Fields are in export order: reference, width, depth, height, side.

@@ -68,6 +68,17 @@ namespace Tests.MelbeRo
         }
 
         [Fact]
+        public void ReadByNameFromList_SkipsEarlierReferenceEndingWithIt()
+        {
+            File.WriteAllText(_Fichero, File.ReadAllText(_Fichero).Replace("\"B60-I\"", "\"XB40\""));
+            Articulo art = new Articulo(new TablaArticulos(_Appli, _Fichero, ""));
+
+            art.ReadByName("B40", false);
+
+            Assert.Equal("B40 400 ", art.Referencia + " " + art.Ancho + " " + art.Sentido);
+        }
+
+        [Fact]
         public void Prices_GiveInitialPriceAndGroupsSortedByNumber()
         {
             Articulo art = Cargados()[0].Articulos[1];
