@@ -200,8 +200,8 @@ namespace MelbeRo.MobiScriptHelper
         }
 
         /// <summary>
-        /// Takes the text after the first ':' up to the next space, so "Price:3 eur" gives group
-        /// "3". A title with no space after the colon throws.
+        /// Takes the text after the first ':' up to the next space, or to the end when there is
+        /// none, so "Price:3 eur" and "Price:3" give group "3".
         /// </summary>
         private void ExtractGroup(string columnTitle)
         {
@@ -209,7 +209,8 @@ namespace MelbeRo.MobiScriptHelper
             if (pos > 0)
             {
                 string parseado = columnTitle.Substring(pos + 1);
-                parseado = parseado.Substring(0, parseado.IndexOf(" "));
+                if (parseado.IndexOf(" ") >= 0)
+                    parseado = parseado.Substring(0, parseado.IndexOf(" "));
                 this._Group = parseado;
             }
         }

@@ -100,6 +100,7 @@ namespace Tests.MelbeRo
 
             Assert.Equal(new[] { "1", "2" }, lista.EfectivePriceList.Select(g => g.Group));
             Assert.Equal("99", lista.PrecioColumnaInit.Price);
+            Assert.Equal("4", lista.Add("Serie:4", "210").Group);
         }
 
         private Dico NuevoDico(TablaBloques bloques, string idioma, string tabla)
