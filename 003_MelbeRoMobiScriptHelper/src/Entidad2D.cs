@@ -148,8 +148,8 @@ namespace MelbeRo.MobiScriptHelper
         public bool WriteByReferencia(int rank, int line)
         {
             _Parent.Rank = LineRank(_Referencia, rank, line, false, false);
-            // Only ranks above 0 count as found, so a match on line 0 is handled as not found.
-            if (!(_Parent.Rank > 0))
+            // Any rank from 0 up counts as found.
+            if (!(_Parent.Rank >= 0))
             {
                 // Comprobamos hacia abajo
                 string referenciaCatalogo = ReadColumnString(rank, line, 0);

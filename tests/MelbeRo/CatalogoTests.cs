@@ -224,5 +224,17 @@ namespace Tests.MelbeRo
             releidos.Carga(true);
             Assert.Equal(new[] { "CUERPO60:BOX", "CUERPO80:CYL" }, releidos.Select(e => e.Referencia + ":" + string.Join(",", e.Primitivas3D)));
         }
+
+        [Fact]
+        public void Entidad2DWriteByReferencia_OverwritesMatchOnFirstLine()
+        {
+            Assert.True(_Appli.Catalog.FileLoad(_Fichero, ""));
+            TablaEntidades2D planos = new TablaEntidades2D(_Appli, _Fichero, "");
+
+            new Entidad2D("planta60", 600, 590, 0, 0, 0, 0, 0, 0, 0, 0, 1, planos).WriteByReferencia(0, 0);
+
+            Assert.Equal(1, _Appli.Catalog.TableGetLinesNb(TableId.CatalogPlanEntitiesMd, -1));
+            Assert.Equal("590", _Appli.Catalog.TableGetLineInfo(TableId.CatalogPlanEntitiesMd, -1, 0, 2));
+        }
     }
 }
