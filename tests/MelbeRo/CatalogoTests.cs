@@ -89,6 +89,17 @@ namespace Tests.MelbeRo
         }
 
         [Fact]
+        public void ArticleBuiltFromValues_WritesItsPriceRow()
+        {
+            Bloque b40 = Cargados()[1];
+            Articulo art = new Articulo("B40", "", 400, 560, 720, "1003", "", "", b40.Articulos);
+            b40.Precios[0].Precios[2] = "125";
+
+            Assert.True(art.Write(-1, 2, true));
+            Assert.Equal("125", _Appli.Catalog.TableGetLineInfo(TableId.catalogTablePrices, -1, 2, 2));
+        }
+
+        [Fact]
         public void PriceGroups_KeepDistinctGroupsOnlyWithAPrice()
         {
             ListaArticuloPrecioGrupo lista = new ListaArticuloPrecioGrupo();
