@@ -243,6 +243,7 @@ namespace MelbeRo.MobiScriptHelper
                         Traducido(this, e);
                     }                   
                 }               
+                _LineaTraducida = 0;
                 // The catalog file is saved only when the dictionary update succeeds; otherwise
                 // the translated texts stay unsaved.
                 if(!_Catalog.DicoUpdate())
@@ -266,7 +267,7 @@ namespace MelbeRo.MobiScriptHelper
             string descripcionLargaCatalogo = "";
 
 
-            string textoOriginal = "";
+            string textoOriginal = descripcion;
             bool guardado = false;
             
             // Only the first article line of the block is looked up here; further lines only
@@ -324,7 +325,7 @@ namespace MelbeRo.MobiScriptHelper
                     case CatalogoOpcionesTraduccion.TIPO_CARGA_SOLO_REF_CATALOGO:
                         referenciaArticulo = art == null ? articulo : art.Referencia.Replace("_","-");
                         if (referenciaArticulo.EndsWith("-"))
-                            referenciaArticulo.Replace("-", "");
+                            referenciaArticulo = referenciaArticulo.TrimEnd('-');
                         // A multi-line block gets "(...)" after the reference unless it has
                         // exactly two lines and the first line's second column is non-empty.
                         if (numNbBlockTable > 1) // para mejorar la posición en el diccionario
@@ -409,7 +410,6 @@ namespace MelbeRo.MobiScriptHelper
             }
             
 
-            // textoOriginal is never assigned in this method, so the log always shows it empty.
             if (!guardado)
             {
                 if(art != null)
