@@ -18,8 +18,8 @@ namespace MelbeRo.MobiScriptHelper
         private List<Articulo> _ListadoArticulos = null;
         int _QuantityBlocks;
         /// <summary>
-        /// -1 means the count is not yet computed. It is cached on first read and not reset when
-        /// blocks change.
+        /// -1 means the count is not yet computed. It is cached on first read and reset when a
+        /// chapter is loaded.
         /// </summary>
         int _NArticulos = -1;
         // Methods
@@ -139,6 +139,7 @@ namespace MelbeRo.MobiScriptHelper
         {
             if (!enBucle) this.Clear();
             this.Rank = rank;
+            _NArticulos = -1;
             // Articles of block i start at the chapter's first article rank plus the article
             // counts of the blocks before it.
             int nBloques = _Appli.Catalog.TableGetLinesNb(CatalogEnum.TableId.catalogTableGroups, rank);
@@ -162,6 +163,7 @@ namespace MelbeRo.MobiScriptHelper
         {
             this.Clear();
             this.Rank = rank;
+            _NArticulos = -1;
             int rangoArticulos = RankArticulos(rank, enBucle);
             int j = 0;
             Bloque newBloque = null;
@@ -186,9 +188,8 @@ namespace MelbeRo.MobiScriptHelper
                 newBloque.Descripcion = datos[2].ToString();
                 int it;
                 int.TryParse(datos[3], out it);
-                // Column @r sets this table's Rank, not the block's, so the chapter rank is
-                // overwritten by the last block.
-                Rank = it;
+                // Column @r is the block's rank in the blocks table.
+                newBloque.Rank = it;
                 newBloque.Script = datos[4].ToString();
                 newBloque.LoadArticulos(loadPrices, this._Parent.Parent.LoadCatalog,articulosBlock);
                 base.Add(newBloque);
