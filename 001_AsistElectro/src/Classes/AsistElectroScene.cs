@@ -71,7 +71,7 @@ namespace AsistElectro.Classes
             _EstadoSeleccion = null;
         }
 
-        public EstadoSeleccion EstadeSel
+        public EstadoSeleccion EstadoSel
         {
             get { return _EstadoSeleccion; }
         }

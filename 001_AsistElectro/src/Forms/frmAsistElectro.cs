@@ -64,7 +64,7 @@ namespace AsistElectro.Forms
 
 
         /// <summary>
-        /// Restores the catalogue, chapter and article last saved in EstadeSel. _UserClick stays
+        /// Restores the catalogue, chapter and article last saved in EstadoSel. _UserClick stays
         /// false while the lists are bound, so the SelectedIndexChanged events that binding raises
         /// do not reload anything or write state back.
         /// </summary>
@@ -85,9 +85,9 @@ namespace AsistElectro.Forms
             this.Visible = true;
             
             //El estado guardado en el Escene
-            catalogo = _ManejoScene.EstadeSel.Catalogo;
-            capitulo = _ManejoScene.EstadeSel.Capitulo;
-            articulo = _ManejoScene.EstadeSel.Articulo;
+            catalogo = _ManejoScene.EstadoSel.Catalogo;
+            capitulo = _ManejoScene.EstadoSel.Capitulo;
+            articulo = _ManejoScene.EstadoSel.Articulo;
 
             //No va a ser interacción del usuario hasta acabar de inicializar los controles
             _UserClick = false;
@@ -197,7 +197,7 @@ namespace AsistElectro.Forms
 
         /// <summary>
         /// Runs for binding, for clicks and, through KeyUp, for arrow keys. The data reload happens
-        /// only when _UserClick is set. The selection is always saved to EstadeSel.
+        /// only when _UserClick is set. The selection is always saved to EstadoSel.
         /// </summary>
         private void lbCatalogos_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -222,7 +222,7 @@ namespace AsistElectro.Forms
             }
 
             //Guardo el estado
-            _ManejoScene.EstadeSel.Catalogo = lbCatalogos.SelectedIndex;
+            _ManejoScene.EstadoSel.Catalogo = lbCatalogos.SelectedIndex;
             if (_ManejoCatalog.ListaCapitulos.Count > 0)
             {
                 // Selecting the first chapter raises the chapter handler, which in turn loads the
@@ -251,7 +251,7 @@ namespace AsistElectro.Forms
                 lbArticulos.DataSource = _ManejoCatalog.ListaArticulosLB;      
             }
             //Guardo el estado
-            _ManejoScene.EstadeSel.Capitulo = lbCapitulos.SelectedIndex;
+            _ManejoScene.EstadoSel.Capitulo = lbCapitulos.SelectedIndex;
             if (_ManejoCatalog.ListaArticulosLB.Count > 0)
             {
                 //Si vengo de la cache pero el artículo que busco no existe por las carcaterísticas
@@ -298,7 +298,7 @@ namespace AsistElectro.Forms
                 }
       
                 //Guardo el estado
-                _ManejoScene.EstadeSel.Articulo = lbArticulos.SelectedIndex;
+                _ManejoScene.EstadoSel.Articulo = lbArticulos.SelectedIndex;
                 scGeneral.ResumeLayout();
                 this.ResumeLayout();
                 
