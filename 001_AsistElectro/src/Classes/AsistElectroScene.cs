@@ -266,10 +266,8 @@ namespace AsistElectro.Classes
             int.TryParse(_Scene.ObjectGetInfo(_CurrentObjScene, SceneEnum.ObjectInfo.STID_HANDING), out handeType);
 
 
-            var exported = this._Scene.ObjectExportImage(_CurrentObjScene, false, _ViewMode, ArchivoImagen, 800, 800,
+            return this._Scene.ObjectExportImage(_CurrentObjScene, false, _ViewMode, ArchivoImagen, 800, 800,
                 "255,255,255", false, 75, 1);
-
-            return exported;
         }
 
         /// <summary>
@@ -289,11 +287,9 @@ namespace AsistElectro.Classes
 
 
             var script = this._Scene.ObjectGetScript(_CurrentObjScene);
-            var exported = this._Scene.FileExportCatalogImageFromScript(name, script, handeType, width, depth, height,
+            return this._Scene.FileExportCatalogImageFromScript(name, script, handeType, width, depth, height,
                 false,
                 _ViewMode, ArchivoImagen, 640, 480, "", false, 75, 1);
-
-            return exported;
         }
 
 
@@ -673,8 +669,7 @@ namespace AsistElectro.Classes
         /// <returns></returns>
         private string BuscarZEnScriptSustitucion(string script)
         {
-            var z = BuscarVariableEnScriptSustitucion("Z", script);
-            return z;
+            return BuscarVariableEnScriptSustitucion("Z", script);
         }
 
         /// <summary>
@@ -687,13 +682,11 @@ namespace AsistElectro.Classes
         {
             if (string.IsNullOrEmpty(hornoMicro))
             {
-                var strY = BuscarVariableEnScriptSustitucion("Y", script);
-                return strY;
+                return BuscarVariableEnScriptSustitucion("Y", script);
             }
             else
             {
-                var strY = BuscarVariableEnScriptSustitucion("Y", script, hornoMicro);
-                return strY;
+                return BuscarVariableEnScriptSustitucion("Y", script, hornoMicro);
             }
         }
 
