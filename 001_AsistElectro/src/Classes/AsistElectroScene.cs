@@ -262,8 +262,8 @@ namespace AsistElectro.Classes
             int.TryParse(_Scene.ObjectGetInfo(_CurrentObjScene, SceneEnum.ObjectInfo.DIMY), out depth);
             int height;
             int.TryParse(_Scene.ObjectGetInfo(_CurrentObjScene, SceneEnum.ObjectInfo.DIMZ), out height);
-            int handeType;
-            int.TryParse(_Scene.ObjectGetInfo(_CurrentObjScene, SceneEnum.ObjectInfo.STID_HANDING), out handeType);
+            int handingType;
+            int.TryParse(_Scene.ObjectGetInfo(_CurrentObjScene, SceneEnum.ObjectInfo.STID_HANDING), out handingType);
 
 
             return this._Scene.ObjectExportImage(_CurrentObjScene, false, _ViewMode, ArchivoImagen, 800, 800,
@@ -282,12 +282,12 @@ namespace AsistElectro.Classes
             int.TryParse(_Scene.ObjectGetInfo(_CurrentObjScene, SceneEnum.ObjectInfo.DIMY), out depth);
             int height;
             int.TryParse(_Scene.ObjectGetInfo(_CurrentObjScene, SceneEnum.ObjectInfo.DIMZ), out height);
-            int handeType;
-            int.TryParse(_Scene.ObjectGetInfo(_CurrentObjScene, SceneEnum.ObjectInfo.STID_HANDING), out handeType);
+            int handingType;
+            int.TryParse(_Scene.ObjectGetInfo(_CurrentObjScene, SceneEnum.ObjectInfo.STID_HANDING), out handingType);
 
 
             var script = this._Scene.ObjectGetScript(_CurrentObjScene);
-            return this._Scene.FileExportCatalogImageFromScript(name, script, handeType, width, depth, height,
+            return this._Scene.FileExportCatalogImageFromScript(name, script, handingType, width, depth, height,
                 false,
                 _ViewMode, ArchivoImagen, 640, 480, "", false, 75, 1);
         }
@@ -448,12 +448,12 @@ namespace AsistElectro.Classes
         /// <summary>
         /// Sustituye el objeto por el nuevo segun indique el script
         /// </summary>
-        /// <param name="sustityeObjeto">objetyo por el que se sustituira el original</param>
+        /// <param name="sustituyeObjeto">objetyo por el que se sustituira el original</param>
         /// <param name="strSustitucion">script que indica el objeto por el que se sustituira el original</param>
         /// <param name="ok"> estado de la operacion</param>
         /// <param name="codigoBloque">codigo de bloque del objeto a sustituir</param>
         /// <returns></returns>
-        private bool SustituirObjeto(ref string sustityeObjeto, string strSustitucion, bool ok, string codigoBloque,
+        private bool SustituirObjeto(ref string sustituyeObjeto, string strSustitucion, bool ok, string codigoBloque,
             int sustHorno, int sustMicro)
         {
             var idObject = _Scene.ObjectGetInfo(_CurrentObjScene, SceneEnum.ObjectInfo.OI_ID);
@@ -479,18 +479,18 @@ namespace AsistElectro.Classes
                 int.TryParse(_Scene.ObjectGetInfo(sustObj, SceneEnum.ObjectInfo.POSZ), out posZ);
                 var _script = _Scene.ObjectGetScript(this._CurrentObjScene);
                 var scriptComplete = "";
-                if (string.IsNullOrEmpty(sustityeObjeto))
-                    sustityeObjeto = strSustitucion;
+                if (string.IsNullOrEmpty(sustituyeObjeto))
+                    sustituyeObjeto = strSustitucion;
 
                 var hayQuecambiar = false;
                 // IndexOf must be greater than zero, so a replacement token at the very start of
                 // the script is treated as absent and nothing is rewritten.
-                if (_script.IndexOf(sustityeObjeto) > 0)
+                if (_script.IndexOf(sustituyeObjeto) > 0)
                 {
                     var newSst = "&" + codigoBloque + "(CAT=" + _ArticuloSeleccionado.Catalogo;
                     // No rewrite happens when the stored token already equals the new one, i.e.
                     // the same block and catalogue were chosen again; ok then stays as passed in.
-                    hayQuecambiar = newSst != sustityeObjeto;
+                    hayQuecambiar = newSst != sustituyeObjeto;
                     if (hayQuecambiar)
                     {
                         var strP = width > 0 ? ",P=" + width : "";
@@ -498,7 +498,7 @@ namespace AsistElectro.Classes
                         // Every occurrence of the old token becomes newSst, then the script is
                         // split on newSst so each piece after the first is the argument tail of
                         // one replaced block.
-                        scriptComplete = _script.Replace(sustityeObjeto, newSst);
+                        scriptComplete = _script.Replace(sustituyeObjeto, newSst);
                         var childs = scriptComplete.Split(new string[] {newSst}, StringSplitOptions.RemoveEmptyEntries);
                         // The first piece is the text before the first replaced block and is kept
                         // unchanged; the loop below rebuilds each later piece.
@@ -571,7 +571,7 @@ namespace AsistElectro.Classes
 
                         // The new token is written back through ref, so the next swap searches for
                         // this block rather than the original one.
-                        sustityeObjeto = newSst;
+                        sustituyeObjeto = newSst;
                         _ArticuloSeleccionado.DimZScript = dxDimZ;
                     }
                 }
