@@ -159,7 +159,7 @@ namespace AsistElectro.Forms
             // Counts only objects whose info 32 equals "7" and returns the third of them. Fewer
             // than three gives 0, and the caller then skips the image.
             int tObjetos = _Scn.SceneGetObjectsNb();
-            int IDReturn = 0;
+            int nMuros = 0;
             int IdMuroEncontrado = 0;
             int IdMuro = 0;
             String sModel = "";
@@ -170,8 +170,8 @@ namespace AsistElectro.Forms
                 if (sModel == "7")
                 {
                     sModel = _Scn.ObjectGetInfo(IdMuro, ObjectInfo.OBJECT_INFO_MODEL);
-                    IDReturn++;
-                    if (IDReturn == 3) // Segun estan posicionados los muros en la escena el 3º es el necesario
+                    nMuros++;
+                    if (nMuros == 3) // Segun estan posicionados los muros en la escena el 3º es el necesario
                     {
                         IdMuroEncontrado = IdMuro;
                         break;
