@@ -806,11 +806,10 @@ namespace QuaneRix
         private FinishModel RecuperaAcabado(string acabado)
         {
             List<FinishModel> vListaAcabados = Heading.Acabados;
-            FinishModel vFinish = vListaAcabados.Find(delegate (FinishModel x)
+            return vListaAcabados.Find(delegate (FinishModel x)
                 {
                     return x.Tipo.Equals(acabado);
                 });
-            return vFinish;
         }
         /// <summary>
         /// Returns every finish of the given type; the list is empty when there are none.
@@ -818,11 +817,10 @@ namespace QuaneRix
         private List<FinishModel> RecuperaAcabados(string acabado)
         {
             List<FinishModel> vListaAcabados = Heading.Acabados;
-            List<FinishModel> vListaA = vListaAcabados.FindAll(delegate (FinishModel x)
+            return vListaAcabados.FindAll(delegate (FinishModel x)
                 {
                     return x.Tipo.Equals(acabado);
                 });
-            return vListaA;
         }
         public Heading Heading
         {
@@ -976,8 +974,7 @@ namespace QuaneRix
             {
                 vLista.AddRange(vH.Articulos);
             }
-            List<Item> vListaArticulosTopic = vLista;
-            return vListaArticulosTopic;
+            return vLista;
         }
         public List<Item> ArticulosPorLayer(string layer)
         {
