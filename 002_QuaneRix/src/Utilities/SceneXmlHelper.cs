@@ -499,7 +499,7 @@ namespace QuaneRix.Utilities
             double retPrecio = 0;
             if (precioConIvaConDescuentoElement != null)
             {
-                string precioConIvaStr = precioConIvaConDescuentoElement.Value.ToString();
+                string precioConIvaStr = precioConIvaConDescuentoElement.Value;
                 precioConIvaStr = precioConIvaStr.cultureNumberFormat();
                 // A missing node and an unparsable value both give 0, so a price of 0 cannot be
                 // told apart from an absent one.
