@@ -219,7 +219,7 @@ namespace QuaneRix.Utilities
                         bool dllLoaded = false;
                         // Items whose heading is not topic "6" are copied as they are. Only topic
                         // "6" items get their parent resolved through the SDK scene.
-                        if (h.TopicCode != "6")
+                        if (h.TopicCode != Scene.TOPIC_ACCESORIOS)
                         {
                             _Articulos.AddRange(h.Articulos);
                         }
