@@ -804,7 +804,7 @@ namespace QuaneRix.Utilities
             proveedoresSeleccionados = new List<Supplier>();           
             foreach (Supplier s in proveedoresEnXML)
             {
-                foreach (String Proveedores in s.Catalogos.ToList())
+                foreach (String catalogo in s.Catalogos.ToList())
                 {
                     foreach (string c in this.ProveedoresEnEscena)
                     {
@@ -814,7 +814,7 @@ namespace QuaneRix.Utilities
                             // A supplier is added once for every pair of its catalogs and scene
                             // catalogs that match, so it can appear more than once. Null scene
                             // entries are skipped.
-                            if (c.CompareTo(Proveedores) ==0)
+                            if (c.CompareTo(catalogo) ==0)
                             {
                                 proveedoresSeleccionados.Add(s);
                             }
@@ -837,9 +837,9 @@ namespace QuaneRix.Utilities
             Supplier proveedorseleccionado = null;              
             foreach (Supplier s in proveedoresEnEscena)
             {
-                foreach (String Proveedores in s.Catalogos.ToList())
+                foreach (String catalogo in s.Catalogos.ToList())
 
-                                 if (Proveedores.CompareTo( heading.FicheroCatalogo) ==0)
+                                 if (catalogo.CompareTo( heading.FicheroCatalogo) ==0)
                             {  
                                  proveedorseleccionado = new Supplier();                                 
                                proveedorseleccionado = s;
