@@ -103,9 +103,9 @@ namespace KDNewComponentsWindow.Classes
         /// <summary>
         /// Almacena el valor si esta vinculado por script
         /// </summary>
-        private bool? _LinkedCompoenentByExclusion;
+        private bool? _LinkedComponentByExclusion;
 
-        private bool? _LinkedCompoenentByForce;
+        private bool? _LinkedComponentByForce;
 
         /// <summary>
         /// Lista que tiene todos los componentes que estan excluidos por script
@@ -424,7 +424,7 @@ namespace KDNewComponentsWindow.Classes
                 bool resp = false;
 
                 //Comprobación por cache
-                if (!_LinkedCompoenentByForce.HasValue)
+                if (!_LinkedComponentByForce.HasValue)
                 {
                     //Obtenemos el componente padre
                     var comp = this.Parent.Where(x => x.CompId == this.CompParentId).FirstOrDefault();
@@ -450,11 +450,11 @@ namespace KDNewComponentsWindow.Classes
                     }
 
                     //Lo almacenamos en caché
-                    _LinkedCompoenentByForce = resp;
+                    _LinkedComponentByForce = resp;
                 }
                 else
                 {
-                    resp = _LinkedCompoenentByForce.Value;
+                    resp = _LinkedComponentByForce.Value;
                 }
 
                 return resp;
@@ -484,7 +484,7 @@ namespace KDNewComponentsWindow.Classes
                 bool resp = false;
 
                 //Comprobación por cache
-                if (!_LinkedCompoenentByExclusion.HasValue)
+                if (!_LinkedComponentByExclusion.HasValue)
                 {
                     //Obtenemos el componente padre
                     var comp = this.Parent.Where(x => x.CompId == this.CompParentId).FirstOrDefault();
@@ -507,11 +507,11 @@ namespace KDNewComponentsWindow.Classes
                     }
 
                     //Lo almacenamos en caché
-                    _LinkedCompoenentByExclusion = resp;
+                    _LinkedComponentByExclusion = resp;
                 }
                 else
                 {
-                    resp = _LinkedCompoenentByExclusion.Value;
+                    resp = _LinkedComponentByExclusion.Value;
                 }
 
                 return resp;
