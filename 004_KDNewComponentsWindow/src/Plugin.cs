@@ -424,10 +424,9 @@ namespace KDNewComponentsWindow
                                 string compRef = this.CurrentScene.ObjectGetInfo(compId, ObjectInfo.OI_CATALOGFILENAME);
                                 if (component.CompRef == compRef && resultRef.IndexOf(component) == k)
                                 {
-                                    var w4 = component;
-                                    if (w4 != null)
+                                    if (component != null)
                                     {
-                                        w4.CompId = compId;
+                                        component.CompId = compId;
                                         var compFree = this.CurrentScene.ObjectGetInfo(compId, ObjectInfo.OI_FURNFREE);
                                         var freeSet = (component.Selected) ? "1" : "0";
                                         this.CurrentScene.ObjectSetInfo(compId, freeSet, ObjectInfo.OI_FURNFREE);
