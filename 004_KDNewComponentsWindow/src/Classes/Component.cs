@@ -869,15 +869,15 @@ namespace KDNewComponentsWindow.Classes
             if (ind > 0)
             {
                 // Splits the script after the first ")" following @VAR, putting the rest on a new
-                // line; if no ")" follows, prev is -1 and tmp is empty.
+                // line; if no ")" follows, prev is -1 and inicio is empty.
                 var prev = script.IndexOf(")", ind);
 
-                string tmp = script.Substring(0, prev + 1);
+                string inicio = script.Substring(0, prev + 1);
 
-                string tmp2 = script.Substring(prev + 1).TrimStart();
+                string resto = script.Substring(prev + 1).TrimStart();
 
 
-                script = tmp + System.Environment.NewLine + tmp2;
+                script = inicio + System.Environment.NewLine + resto;
             }
 
             return script.ToString();
