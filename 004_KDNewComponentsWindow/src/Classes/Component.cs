@@ -880,7 +880,7 @@ namespace KDNewComponentsWindow.Classes
                 script = inicio + System.Environment.NewLine + resto;
             }
 
-            return script.ToString();
+            return script;
         }
         #endregion
 
