@@ -382,14 +382,14 @@ namespace KDNewComponentsWindow.Classes
                 else
                 {
                     //Obtenemos el padre
-                    Component tmp = _Parent.Where(x => x.CompId == this.CompParentId).FirstOrDefault();
+                    Component padre = _Parent.Where(x => x.CompId == this.CompParentId).FirstOrDefault();
 
-                    if (tmp == null)
+                    if (padre == null)
                     {
                         return "";
                     }
 
-                    return tmp.Script;
+                    return padre.Script;
                 }
 
                 return script;
