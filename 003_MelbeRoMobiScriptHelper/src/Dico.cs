@@ -278,7 +278,7 @@ namespace MelbeRo.MobiScriptHelper
             
             // A non-empty second column on the first line lets a two-line block show its reference
             // without the "(...)" suffix.
-            var refHuecoMirilla = _Catalog.TableGetLineInfo(TableId.CatalogTablesMd, -1, columnaActual, 1);
+            var refHuecoMirilla = _Catalog.TableGetLineInfo(TableId.CatalogTablesMd, -1, columnaActual, APER_COLUMN);
 
             // Lookup order: exact reference, then the part before the first "_", that part without
             // dots, then that part as Codigo; without "_" the dotless reference and then the
@@ -433,8 +433,8 @@ namespace MelbeRo.MobiScriptHelper
 
             for (int i = startBloqueActual; i < startBloqueActual + numNbBlockTable; i++)
             {
-                string referencia = _Catalog.TableGetLineInfo(TableId.CatalogTablesMd,-1, i , 0);
-                string tipoLinea = _Catalog.TableGetLineInfo(TableId.CatalogTablesMd, -1, i, 1);
+                string referencia = _Catalog.TableGetLineInfo(TableId.CatalogTablesMd,-1, i , REFR_COLUMN);
+                string tipoLinea = _Catalog.TableGetLineInfo(TableId.CatalogTablesMd, -1, i, APER_COLUMN);
 
                 /* Buscamos en los datos de MS lo que se debe establecer y lo establecemos */
                 for (int j = 0; j < _TablaTraduccion.Count; j++)
