@@ -462,9 +462,9 @@ namespace MelbeRo.MobiScriptHelper
         {
             return WriteColumn(referencia, rank, line, 0);
         }
-        public bool WriteCodigo(string referencia, int rank, int line)
+        public bool WriteCodigo(string codigo, int rank, int line)
         {
-            return WriteColumn(referencia, rank, line, 5);
+            return WriteColumn(codigo, rank, line, 5);
         }
         public bool WriteApertura(string apertura, int rank, int line)
         {

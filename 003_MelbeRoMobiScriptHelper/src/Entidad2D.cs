@@ -201,19 +201,19 @@ namespace MelbeRo.MobiScriptHelper
             return WriteColumn(referencia, rank, line, 0, false, false);
         }
 
-        public bool WriteAncho(string referencia, int rank, int line)
+        public bool WriteAncho(string ancho, int rank, int line)
         {
-            return WriteColumn(referencia, rank, line, 1, false, false);
+            return WriteColumn(ancho, rank, line, 1, false, false);
         }
 
-        public bool WriteProfundidad(string referencia, int rank, int line)
+        public bool WriteProfundidad(string profundidad, int rank, int line)
         {
-            return WriteColumn(referencia, rank, line, 2, false, false);
+            return WriteColumn(profundidad, rank, line, 2, false, false);
         }
 
-        public bool WriteNBloques(string referencia, int rank, int line)
+        public bool WriteNBloques(string nBloques, int rank, int line)
         {
-            return WriteColumn(referencia, rank, line, 3, false, false);
+            return WriteColumn(nBloques, rank, line, 3, false, false);
         }
 
     }
