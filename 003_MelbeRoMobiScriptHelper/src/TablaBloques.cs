@@ -183,14 +183,14 @@ namespace MelbeRo.MobiScriptHelper
                 newBloque.NBloques = MobiScriptTableItem.SplitForDataList(articulosBlock, "##").Count()-1;
                 newBloque.RankArticulos = rangoArticulos + j;
                 j += newBloque.NBloques;
-                newBloque.Codigo = datos[0].ToString();
-                newBloque.DescripcionCorta = datos[1].ToString();
-                newBloque.Descripcion = datos[2].ToString();
+                newBloque.Codigo = datos[0];
+                newBloque.DescripcionCorta = datos[1];
+                newBloque.Descripcion = datos[2];
                 int it;
                 int.TryParse(datos[3], out it);
                 // Column @r is the block's rank in the blocks table.
                 newBloque.Rank = it;
-                newBloque.Script = datos[4].ToString();
+                newBloque.Script = datos[4];
                 newBloque.LoadArticulos(loadPrices, this._Parent.Parent.LoadCatalog,articulosBlock);
                 base.Add(newBloque);
 
