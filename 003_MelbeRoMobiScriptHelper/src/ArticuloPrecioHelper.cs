@@ -143,8 +143,7 @@ namespace MelbeRo.MobiScriptHelper
 
         public ArticuloPrecioGrupo PriceByGroup(string group)
         {
-            var resultado = this.Where(x => x.Group == group).FirstOrDefault();
-            return resultado;
+            return this.Where(x => x.Group == group).FirstOrDefault();
         }
     }
 
@@ -195,8 +194,7 @@ namespace MelbeRo.MobiScriptHelper
         public bool GroupsExists
         {
             get {
-                bool existe = !string.IsNullOrEmpty(this._Group);
-                return existe; }
+                return !string.IsNullOrEmpty(this._Group); }
         }
 
         /// <summary>
