@@ -272,9 +272,9 @@ namespace MelbeRo.MobiScriptHelper
             string tarificacion, string familia, string longDescription, int rank, int line)
         {
             this.Add(code, script, reference, nBlocks, instalType, alturaInstal, tarificacion, familia,longDescription);
-            Bloque tmp = this.Last();
-            tmp.WriteByCodigo(rank, line);
-            return tmp;
+            Bloque nuevo = this.Last();
+            nuevo.WriteByCodigo(rank, line);
+            return nuevo;
         }
 
         /// <summary>
@@ -285,8 +285,8 @@ namespace MelbeRo.MobiScriptHelper
         {
             this.Add(bloque.Codigo, bloque.Script, bloque.DescripcionCorta, bloque.NBloques, "",bloque.AlturaInstal, 
                 bloque.Tarificacion, bloque.Familia,bloque.Descripcion);
-            Bloque tmp = this.Last();
-            tmp.Write(rank, line, insert);
+            Bloque nuevo = this.Last();
+            nuevo.Write(rank, line, insert);
             int posArt = -1;
             foreach (Articulo art in bloque.Articulos)
             {
@@ -294,8 +294,8 @@ namespace MelbeRo.MobiScriptHelper
                 {
                     rankArticulos = RankArticulos(rank);
                 }
-                tmp.RankArticulos = rankArticulos;
-                tmp.Articulos.AddWrite(art.Referencia, art.Sentido, art.Ancho, art.Profundidad, art.Altura, -1, rankArticulos + (++posArt));
+                nuevo.RankArticulos = rankArticulos;
+                nuevo.Articulos.AddWrite(art.Referencia, art.Sentido, art.Ancho, art.Profundidad, art.Altura, -1, rankArticulos + (++posArt));
                 
             }
             rankArticulos += bloque.NBloques;
@@ -304,8 +304,8 @@ namespace MelbeRo.MobiScriptHelper
         public void AddWrite(string reference, int nBlocks, int alturaInstal, string tarifacion, string familia,string descripcion, int rank, int line)
         {
             this.Add("" , "", reference , nBlocks,"", alturaInstal, tarifacion, familia,descripcion);
-            Bloque tmp = this.Last();
-            tmp.Write(rank, line, false);
+            Bloque nuevo = this.Last();
+            nuevo.Write(rank, line, false);
         }
 
         public void Add(string reference, int nBlocks, int alturaInstal, string tarifacion, string familia,string descripcion)
