@@ -24,7 +24,7 @@ namespace Tests.AsistElectro
         public AsistElectroTests()
         {
             Directory.CreateDirectory(Dir);
-            File.Copy(Path.Combine(Appli.HostFolder, "..", "..", "001_AsistElectro", "SceneElectro.scn"), Path.Combine(Dir, "SceneElectro.scn"), true);
+            File.Copy(Path.Combine(Appli.HostFolder, "..", "..", "AsistElectro", "SceneElectro.scn"), Path.Combine(Dir, "SceneElectro.scn"), true);
             File.Delete(Path.Combine(Dir, "Config.cfg"));
             Config.NuevaClave = Encrypt.EncrypString("clave");
             Assert.True(Scene.FileLoad(Path.Combine(Appli.HostFolder, "cocina.scn"), false));
