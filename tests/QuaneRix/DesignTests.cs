@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests.QuaneRix
 {
     /// <summary>
-    /// Loads the example's sample design (002_QuaneRix/example/design, copied to a temporary folder
+    /// Loads the example's sample design (QuaneRix/example/design, copied to a temporary folder
     /// because loading repairs the scene file) through QuaneRix.Scene, as the example does.
     /// </summary>
     public class DesignTests : IDisposable
@@ -19,7 +19,7 @@ namespace Tests.QuaneRix
 
         public DesignTests()
         {
-            string origen = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "002_QuaneRix", "example", "design");
+            string origen = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "QuaneRix", "example", "design");
             _Carpeta = Path.Combine(Path.GetTempPath(), "quanerix-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(_Carpeta);
             foreach (string f in Directory.GetFiles(origen))
