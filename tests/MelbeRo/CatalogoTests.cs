@@ -13,7 +13,7 @@ namespace Tests.MelbeRo
 {
     /// <summary>
     /// Runs the MelbeRo jobs on a copy of the example's stand-in catalogue
-    /// (003_MelbeRoMobiScriptHelper/example/Cocinas.cat: chapters Bajos B60(2 lines), B40 and
+    /// (MelbeRo.MobiScriptHelper/example/Cocinas.cat: chapters Bajos B60(2 lines), B40 and
     /// Altos A60(2 lines), A30), each test in its own session.
     /// </summary>
     public class CatalogoTests : IDisposable
@@ -24,7 +24,7 @@ namespace Tests.MelbeRo
         public CatalogoTests()
         {
             _Fichero = Path.Combine(Path.GetTempPath(), "melbero-" + Guid.NewGuid().ToString("N") + ".cat");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "003_MelbeRoMobiScriptHelper", "example", "Cocinas.cat"), _Fichero);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "MelbeRo.MobiScriptHelper", "example", "Cocinas.cat"), _Fichero);
         }
 
         public void Dispose()
