@@ -208,8 +208,8 @@ namespace AsistElectro.Classes
 
         public int LLastSust
         {
-            set { this.LLastSust1 = value; }
-            get { return this.LLastSust1; }
+            set { this._LLastSust = value; }
+            get { return this._LLastSust; }
         }
 
         public int IdObjLastSust
@@ -222,12 +222,6 @@ namespace AsistElectro.Classes
         {
             set { this._HLastSust = value; }
             get { return this._HLastSust; }
-        }
-
-        public int LLastSust1
-        {
-            set { this._LLastSust = value; }
-            get { return this._LLastSust; }
         }
 
 
