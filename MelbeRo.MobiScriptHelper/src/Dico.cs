@@ -217,21 +217,18 @@ namespace MelbeRo.MobiScriptHelper
                     if (nbLk > 0)
                     {
                         rank += nbLk;
-                        // The value from DESC_COLUMN is passed first, so in the called methods it
-                        // arrives as the parameter named descripcion and the DESS_COLUMN value as
-                        // descripcionCorta.
-                        string descripcionCorta = _Catalog.TableGetLineInfo(TableId.CatalogBlocksMd, -1, i, DESC_COLUMN); 
-                        string descripcion = _Catalog.TableGetLineInfo(TableId.CatalogBlocksMd, -1, i, DESS_COLUMN);
+                        string descripcion = _Catalog.TableGetLineInfo(TableId.CatalogBlocksMd, -1, i, DESC_COLUMN); 
+                        string descripcionCorta = _Catalog.TableGetLineInfo(TableId.CatalogBlocksMd, -1, i, DESS_COLUMN);
 
                         /* Si el método es 0 el fichero a traducir es un catálogo de bloques, por tanto solamente hay que
                          * traducir la descripción y la descripción larga; si el método es 1 el fichero a traducir es un catálogo
                          * de artículos en el cual se tiene que traducir todas las descripciones de todos sus bloques asociados*/
                         if (metodo == METODO_TABLA_BLOQUES)
                             // La descripción es la i-ésima, y hay que hacer una cantidad igual al número de líneas
-                            TraducirDescripcion(descripcionCorta, descripcion, rank, nbLk);
+                            TraducirDescripcion(descripcion, descripcionCorta, rank, nbLk);
                         else
                         {
-                            TraducirDescripcionDesdeTablaExcel(descripcionCorta, descripcion, rank, nbLk, "");
+                            TraducirDescripcionDesdeTablaExcel(descripcion, descripcionCorta, rank, nbLk, "");
                         }
                     }
 
